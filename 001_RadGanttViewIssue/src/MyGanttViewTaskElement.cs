@@ -9,7 +9,7 @@ using Telerik.WinControls.UI;
 /// Task bar drawn as two overlays: the first DayCount days in translucent red, the rest in
 /// translucent blue.
 /// </summary>
-public class MyGanttViewTaskElement : GanttViewTaskElement
+public partial class MyGanttViewTaskElement : GanttViewTaskElement
 {
     private LightVisualElement start;
     private LightVisualElement end;
@@ -27,6 +27,7 @@ public class MyGanttViewTaskElement : GanttViewTaskElement
     protected override void CreateChildElements()
     {
         base.CreateChildElements();
+        this.CreateStandardChildElements();
 
         // The overlays supply the whole fill, so the base fill is turned off.
         this.DrawFill = false;
@@ -46,10 +47,16 @@ public class MyGanttViewTaskElement : GanttViewTaskElement
         Children.Add(end);
     }
 
-
+    /// <summary>
+    /// The handle orientation is refreshed after every arrange so it tracks the size the bar ends
+    /// up with.
+    /// </summary>
     protected override SizeF ArrangeOverride(SizeF finalSize)
     {
         SizeF result = base.ArrangeOverride(finalSize);
+
+        UpdateResizeHandleOrientation();
+
         RectangleF clientRectangle = this.GetClientRectangle(finalSize);
 
         // Only valid inside MyGanttViewTaskItemElement; any other parent throws

@@ -5,21 +5,9 @@ using Telerik.WinControls.UI;
 using Telerik.WinControls;
 using System.Drawing.Drawing2D;
 
-public class MyGanttViewTaskElement : GanttViewTaskElement
+public partial class MyGanttViewTaskElement : GanttViewTaskElement
 {
-    /// <summary>
-    /// Reporting its own type means themes look up styles for this class rather than the base task
-    /// element, so a theme must define styles for it or it may render unstyled.
-    /// </summary>
-    protected override Type ThemeEffectiveType
-    {
-        get
-        {
-            return typeof(MyGanttViewTaskElement);
-        }
-    }
-
-    protected override void CreateChildElements()
+    private void CreateStandardChildElements()
     {
         // Clears whatever the base created so each child is built exactly once below; later steps
         // assume the collection starts empty.
@@ -92,17 +80,5 @@ public class MyGanttViewTaskElement : GanttViewTaskElement
 
         // Runs after both handles exist, since it works on them.
         this.UpdateResizeHandleOrientation();
-    }
-    /// <summary>
-    /// The handle orientation is refreshed after every arrange so it tracks the size the bar ends
-    /// up with.
-    /// </summary>
-    protected override SizeF ArrangeOverride(SizeF finalSize)
-    {
-        var result = base.ArrangeOverride(finalSize);
-
-        UpdateResizeHandleOrientation();
-
-        return result;
     }
 }

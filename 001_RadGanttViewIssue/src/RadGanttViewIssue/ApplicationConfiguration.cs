@@ -4,6 +4,9 @@ namespace RadGanttViewIssue
 {
     internal static class ApplicationConfiguration
     {
+        /// <summary>
+        /// Initialize UI configuration
+        /// </summary>
         public static void Initialize()
         {
             Application.EnableVisualStyles();
