@@ -26,7 +26,7 @@ namespace Telerik.WinControls.Data
             this.DefaultValue = defaultValue;
         }
 
-        public object DefaultValue { get; }
+        internal object DefaultValue { get; }
     }
 }
 
