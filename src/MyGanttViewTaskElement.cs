@@ -67,19 +67,19 @@ public partial class MyGanttViewTaskElement : GanttViewTaskElement
         // This check also keeps zero-length tasks out of the division below.
         if ((context.End - context.Start).TotalDays > dayCount)
         {
-            var totalSecond = (context.End - context.Start).TotalSeconds;
+            var totalSeconds = (context.End - context.Start).TotalSeconds;
             double dayLength = (context.Start.AddDays(dayCount) - context.Start).TotalSeconds;
 
             // Example: DayCount 1 and a 3-day task give 86400 / 259200 = 1/3, so a 90 px bar
             // splits into 30 px red and 60 px blue.
-            var zoomRatio = dayLength / totalSecond;
+            var startRatio = dayLength / totalSeconds;
 
-            var targetWidth = clientRectangle.Width * (float)zoomRatio;
-            RectangleF rect = new RectangleF(clientRectangle.X, 0, targetWidth, clientRectangle.Height);
-            start.Arrange(rect);
+            var targetWidth = clientRectangle.Width * (float)startRatio;
+            RectangleF startRect = new RectangleF(clientRectangle.X, 0, targetWidth, clientRectangle.Height);
+            start.Arrange(startRect);
 
-            RectangleF rect2 = new RectangleF(clientRectangle.X + targetWidth, 0, clientRectangle.Width - targetWidth, clientRectangle.Height);
-            end.Arrange(rect2);
+            RectangleF endRect = new RectangleF(clientRectangle.X + targetWidth, 0, clientRectangle.Width - targetWidth, clientRectangle.Height);
+            end.Arrange(endRect);
         }
         else
         {

@@ -139,7 +139,7 @@ namespace RadGanttViewIssue
             // and no HandleColor, so they get default elements.
             for (int i = 1; i <= 30; i++)
             {
-                CustomTask summaryTask2 = new CustomTask()
+                CustomTask summaryTask = new CustomTask()
                 {
                     Start = new DateTime(2010, 10, 12),
                     End = new DateTime(2010, 10, 18),
@@ -147,7 +147,7 @@ namespace RadGanttViewIssue
                     Title = $"Summary Task :: {i}"
                 };
 
-                this.radGanttView1.Items.Add(summaryTask2);
+                this.radGanttView1.Items.Add(summaryTask);
             }
         }
 
