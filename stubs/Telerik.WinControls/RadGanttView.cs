@@ -352,7 +352,7 @@ namespace Telerik.WinControls.UI
                     GanttViewBaseItemElement element = args.ItemElement;
                     if (element == null)
                     {
-                        element = viewElement == graphical ? new GanttViewTaskItemElement(graphical) : (GanttViewBaseItemElement)new GanttViewTextItemElement(this.GanttViewElement.Columns);
+                        element = viewElement == graphical ? new GanttViewTaskItemElement(graphical) : new GanttViewTextItemElement(this.GanttViewElement.Columns);
                     }
 
                     element.Data = item;
